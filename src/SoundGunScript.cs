@@ -1,0 +1,79 @@
+using UnityEngine;
+
+public class SoundGunScript : MonoBehaviour {
+		public AudioClip firstShotVoiceOver;
+		public float BlockedTime;
+		public float TimeUntilNext;
+		private bool Blocked;
+		private int Max_Shots;
+		private float Aux_Next;
+		public float IntroWaitTime = 15;
+		bool firstShot = true;
+		// Use this for initialization
+		void Start () {
+				Aux_Next = TimeUntilNext;
+		}
+		
+		// Update is called once per frame
+		void Update () {
+				// One shot recharges every Aux_Next seconds; shots start at zero.
+				TimeUntilNext -= Time.deltaTime;
+				if(TimeUntilNext <= 0)
+				{
+						Max_Shots ++;
+						TimeUntilNext = Aux_Next;
+				}
+
+				// Never holds more than two shots.
+				if(Max_Shots > 2)
+				{
+					Max_Shots = 2;
+				}
+
+				BlockedTime += Time.deltaTime;
+				// Firing stays blocked for the first IntroWaitTime seconds; BlockedTime only
+				// grows.
+				if(BlockedTime < IntroWaitTime)
+				{
+						Blocked = true;
+				}
+				else
+				{
+						Blocked = false;
+				}
+				if( Blocked == false && Max_Shots > 0 && Input.GetMouseButtonDown(0))
+				{
+						// A shot is spent even if the ray hits nothing.
+						Max_Shots--;
+						RaycastHit hit;
+						Vector3 v = transform.TransformDirection(Vector3.forward);
+				
+						if (Physics.Raycast(transform.position, v, out hit)){
+   
+								Debug.DrawRay(transform.position, v);
+
+								handleRayCollision(hit);
+						}
+				}
+		}
+	
+		private void handleRayCollision(RaycastHit hit)
+		{
+				GameObject hitGameObj = hit.collider.gameObject;
+				ReactiveTarget rt = hitGameObj.GetComponent<ReactiveTarget> ();
+				
+				if(rt != null)
+				{
+
+					// The voice-over plays only on the first ReactiveTarget hit.
+					if(firstShot && audio!=null)
+					{
+						Debug.Log("Set the first shot voice over clip");
+						audio.clip = firstShotVoiceOver;
+						audio.Play();
+						firstShot = false;
+					}
+					rt.handleRayHit(gameObject,hit);
+				}
+		}
+}
