@@ -144,7 +144,8 @@ public static class Engine {
 			if (started.Add(script)) Send(script, "Start");
 			Send(script, "Update");
 		}
-		var now = (from player in All<Collider>() from trigger in All<Collider>()
+		var colliders = All<Collider>();
+		var now = (from player in colliders from trigger in colliders
 			where player is CharacterController && trigger.isTrigger && Vector3.Distance(player.transform.position, trigger.transform.position) < player.radius + trigger.radius
 			select (player, trigger)).ToHashSet();
 		foreach (var (player, trigger) in now.Except(inside))
