@@ -70,7 +70,6 @@ public static class Screen {
 }
 
 public static class Application {
-	public static int loadedLevel;
 	public static void LoadLevel(int level) => Engine.levelToLoad = level;
 }
 
@@ -133,7 +132,7 @@ public static class Engine {
 		Show($"level {level} loads");
 		objects.Clear(); invokes.Clear(); started.Clear(); inside.Clear();
 		Time.timeSinceLevelLoad = 0;
-		buildLevel(Application.loadedLevel = level);
+		buildLevel(level);
 	}
 
 	public static void Frame(float step, bool held, bool pressed) {
