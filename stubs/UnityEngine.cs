@@ -103,13 +103,16 @@ public struct RaycastHit {
 public static class Physics {
 	public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) {
 		hit = default;
+		float nearest = float.PositiveInfinity;
 		direction = direction * (1 / Vector3.Distance(direction, default));
 		foreach (var c in Engine.All<Collider>()) {
 			var toCentre = c.transform.position + origin * -1;
 			float along = Vector3.Dot(toCentre, direction), offAxis = Vector3.Dot(toCentre, toCentre) - along * along;
 			float entry = along - (float)Math.Sqrt(c.radius * c.radius - offAxis);
-			if (entry > 0 && (hit.collider == null || entry < Vector3.Distance(origin, hit.point)))
+			if (entry > 0 && entry < nearest) {
+				nearest = entry;
 				hit = new RaycastHit { point = origin + direction * entry, collider = c };
+			}
 		}
 		return hit.collider != null;
 	}
