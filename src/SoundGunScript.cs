@@ -5,7 +5,7 @@ public class SoundGunScript : MonoBehaviour {
 		public float BlockedTime;
 		public float TimeUntilNext;
 		private bool Blocked;
-		private int Max_Shots;
+		private int Shots_Held;
 		private float Aux_Next;
 		public float IntroWaitTime = 15;
 		bool firstShot = true;
@@ -20,14 +20,14 @@ public class SoundGunScript : MonoBehaviour {
 				TimeUntilNext -= Time.deltaTime;
 				if(TimeUntilNext <= 0)
 				{
-						Max_Shots ++;
+						Shots_Held ++;
 						TimeUntilNext = Aux_Next;
 				}
 
 				// Never holds more than two shots.
-				if(Max_Shots > 2)
+				if(Shots_Held > 2)
 				{
-					Max_Shots = 2;
+					Shots_Held = 2;
 				}
 
 				BlockedTime += Time.deltaTime;
@@ -41,10 +41,10 @@ public class SoundGunScript : MonoBehaviour {
 				{
 						Blocked = false;
 				}
-				if( Blocked == false && Max_Shots > 0 && Input.GetMouseButtonDown(0))
+				if( Blocked == false && Shots_Held > 0 && Input.GetMouseButtonDown(0))
 				{
 						// A shot is spent even if the ray hits nothing.
-						Max_Shots--;
+						Shots_Held--;
 						RaycastHit hit;
 						Vector3 v = transform.TransformDirection(Vector3.forward);
 				
