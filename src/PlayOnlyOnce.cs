@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlayOnlyOnce : MonoBehaviour {
 		int Usable;
-		float BTimer;
+		float elapsedTime;
 		// Use this for initialization
 		void Start () {
 				Usable = 1;
@@ -11,11 +11,11 @@ public class PlayOnlyOnce : MonoBehaviour {
 		// Update is called once per frame
 		void Update () {
 
-			BTimer += Time.deltaTime;
+			elapsedTime += Time.deltaTime;
 			// Plays once, on the first left-button hold after ten seconds.
 			if(Input.GetMouseButton(0) && Usable == 1)
 			{
-				if(BTimer > 10.0f){
+				if(elapsedTime > 10.0f){
 								audio.Play();
 								Usable++;
 				}
