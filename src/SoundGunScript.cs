@@ -6,22 +6,22 @@ public class SoundGunScript : MonoBehaviour {
 		public float TimeUntilNext;
 		private bool Blocked;
 		private int Shots_Held;
-		private float Aux_Next;
+		private float Recharge_Time;
 		public float IntroWaitTime = 15;
 		bool firstShot = true;
 		// Use this for initialization
 		void Start () {
-				Aux_Next = TimeUntilNext;
+				Recharge_Time = TimeUntilNext;
 		}
 		
 		// Update is called once per frame
 		void Update () {
-				// One shot recharges every Aux_Next seconds; shots start at zero.
+				// One shot recharges every Recharge_Time seconds; shots start at zero.
 				TimeUntilNext -= Time.deltaTime;
 				if(TimeUntilNext <= 0)
 				{
 						Shots_Held ++;
-						TimeUntilNext = Aux_Next;
+						TimeUntilNext = Recharge_Time;
 				}
 
 				// Never holds more than two shots.
